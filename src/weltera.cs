@@ -32,7 +32,7 @@ namespace weltera
             // Single throws if no resource, or more than one, ends with the given name.
             var resourceName = execAssembly.GetManifestResourceNames()
                 .Single(str => str.EndsWith(filename));
-            using var stream = execAssembly.GetManifestResourceStream(resourceName);
+            var stream = execAssembly.GetManifestResourceStream(resourceName);
             return AssetBundle.LoadFromStream(stream);
         }
 
