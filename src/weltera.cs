@@ -3,7 +3,6 @@ using HarmonyLib;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using static weltera.weltera;
 
 namespace weltera
 {
@@ -83,7 +82,7 @@ namespace weltera
                 PieceTable pieceTable = __instance.GetPrefab("Hammer").GetComponent<ItemDrop>().m_itemData.m_shared.m_buildPieces;
                 // Cost is set here because the item prefabs are fetched from ZNetScene; m_recover
                 // returns them when the bin is taken down.
-                Bin.GetComponent<Piece>().m_resources = new Piece.Requirement[2]
+                Bin.GetComponent<Piece>().m_resources = new Piece.Requirement[]
                 {
                     new Piece.Requirement()
                     {
